@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+
+using HeadMaster.Base;
+using HeadMaster.Conf;
+using HeadMaster.Data;
+
+namespace HeadMaster.Event
+{
+    /// <summary>
+    /// Second-term end popup: shows the score panel, then stops teaching.
+    /// </summary>
+    public class SecondTeachStopHandler : CommonHandler
+    {
+        protected ScoreControl _score_control;
+
+        public SecondTeachStopHandler(GameObject panel, SchoolInfo school, IEventManager manager, GameObject score_panel) :
+            base(panel, school, manager)
+        {
+            this._popup_msg = ConfManager.Instance.PopupMsgs["SecondTeachStop"];
+            this._score_control = score_panel.GetComponent<ScoreControl>();
+        }
+
+        protected override void OnHandle(EventInfo info)
+        {
+            int grade1 = this._school_info.TimeManager.CurrentYear;
+            // The popup labels the grades CurrentYear - 1 and CurrentYear.
+            int grade2 = grade1 - 1;
+
+            this._popup_control.SetTitle(this._popup_msg.title);
+            this._popup_control.SetContent(string.Format(this._popup_msg.content, grade2, grade1));
+            this._popup_control.SetButton(PopupButton.Middle, this._popup_msg.middle, new UnityAction(OnClick));
+        }
+
+        protected override void OnClick()
+        {
+            this._score_control.Show(false, new UnityAction(Callback));
+        }
+
+        protected virtual void Callback()
+        {
+            // TeachStop runs only after the score panel closes.
+            this._school_info.TeachStop();
+            this.Finish();
+        }
+    }
+}
