@@ -44,6 +44,7 @@ namespace HeadMaster.Tests
             Assert.Equal(1470, game._school.Money);
             Assert.True(game._school.TeachFlag);
             Assert.Null(game._school.StudentInfo.GetGradeInfo(0, false));
+            Assert.Equal(3, game._school.StudentInfo._grades.Count);
             Assert.Equal(3, game._school.StudentInfo.GetGradeInfo(1, false).GetLevelCount(2));
             Assert.Equal(1, game._school.StudentInfo.GetGradeInfo(3, false).GetLevelSkill(1, StudentSkill.RoundA));
             Assert.False(game._manager.Update());
@@ -78,6 +79,8 @@ namespace HeadMaster.Tests
                 game._scene._popup_panel, game._school, game._manager, game._scene._course_panel));
             game._manager.AddHandler("SecondTeachStop", new SecondTeachStopHandler(
                 game._scene._popup_panel, game._school, game._manager, game._scene._score_panel));
+            // The first term's scores, which the second term's panel leaves out.
+            game._school.StudentInfo.GenerateScore(2026, 1, ScoreType.EndTerm);
             game._school.TimeManager.CurrentYear = 2027;
             game._school.TimeManager.CurrentMonth = 1;
             game._school.TimeManager.AddTrigger(2, 7, new SecondTeachTrigger(game._school, game._manager));
