@@ -57,13 +57,13 @@ namespace HeadMaster.Event
             int tch_level1 = this._school_info.TeacherInfo.LevelCount(ConfManager.Instance.SchoolParams["TeacherSLevel"]);
             int tch_level2 = this._school_info.TeacherInfo.LevelCount(ConfManager.Instance.SchoolParams["TeacherALevel"]);
 
-            // The popup labels the grades CurrentYear and CurrentYear + 1.
-            int grade1 = this._school_info.TimeManager.CurrentYear;
-            int grade2 = grade1 + 1;
+            // The popup labels the school year CurrentYear to CurrentYear + 1.
+            int this_year = this._school_info.TimeManager.CurrentYear;
+            int next_year = this_year + 1;
 
             this._popup_control.SetTitle(this._popup_msg.title);
             this._popup_control.SetContent(string.Format(this._popup_msg.content,
-                grade1, grade2,
+                this_year, next_year,
                 grade1_count, total_count, 
                 tch_total,
                 ConfManager.Instance.StudentLevels[ConfManager.Instance.SchoolParams["StudentSLevel"]].name, total_scount,

@@ -44,12 +44,12 @@ namespace HeadMaster.Event
             int tch_level1 = this._school_info.TeacherInfo.LevelCount(ConfManager.Instance.SchoolParams["TeacherSLevel"]);
             int tch_level2 = this._school_info.TeacherInfo.LevelCount(ConfManager.Instance.SchoolParams["TeacherALevel"]);
 
-            int grade1 = this._school_info.TimeManager.CurrentYear;
-            int grade2 = grade1 - 1;
+            int this_year = this._school_info.TimeManager.CurrentYear;
+            int last_year = this_year - 1;
 
             this._popup_control.SetTitle(this._popup_msg.title);
             this._popup_control.SetContent(string.Format(this._popup_msg.content,
-                grade2, grade1,
+                last_year, this_year,
                 total_count,
                 tch_total,
                 ConfManager.Instance.StudentLevels[ConfManager.Instance.SchoolParams["StudentSLevel"]].name, total_scount,

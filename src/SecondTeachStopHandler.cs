@@ -24,12 +24,12 @@ namespace HeadMaster.Event
 
         protected override void OnHandle(EventInfo info)
         {
-            int grade1 = this._school_info.TimeManager.CurrentYear;
-            // The popup labels the grades CurrentYear - 1 and CurrentYear.
-            int grade2 = grade1 - 1;
+            int this_year = this._school_info.TimeManager.CurrentYear;
+            // The popup labels the school year CurrentYear - 1 to CurrentYear.
+            int last_year = this_year - 1;
 
             this._popup_control.SetTitle(this._popup_msg.title);
-            this._popup_control.SetContent(string.Format(this._popup_msg.content, grade2, grade1));
+            this._popup_control.SetContent(string.Format(this._popup_msg.content, last_year, this_year));
             this._popup_control.SetButton(PopupButton.Middle, this._popup_msg.middle, new UnityAction(OnClick));
         }
 
