@@ -166,10 +166,10 @@ namespace HeadMaster.Event
 
             if (down_items.Count > 0)
             {
-                EventInfo up = this._event_manager.AllocEvent();
-                up._name = "StudyDownWork";
-                up._args["info"] = down_items;
-                this._event_manager.AppendEvent(up);
+                EventInfo down = this._event_manager.AllocEvent();
+                down._name = "StudyDownWork";
+                down._args["info"] = down_items;
+                this._event_manager.AppendEvent(down);
                 return true;
             }
 
