@@ -31,23 +31,23 @@ namespace HeadMaster.Event
             int type2 = ConfManager.Instance.SchoolParams["StudentALevel"];
 
             Dictionary<int, int> infos = HashCodeTool.Decode(info._args["info"] as Hashtable);
-            int grade_count1 = 0;
+            int type1_count = 0;
             if (infos.ContainsKey(type1))
             {
-                grade_count1 = infos[type1];
+                type1_count = infos[type1];
             }
-            int grade_count2 = 0;
+            int type2_count = 0;
             if (infos.ContainsKey(type2))
             {
-                grade_count2 = infos[type2];
+                type2_count = infos[type2];
             }
 
             this._popup_control.SetTitle(this._popup_msg.title);
             this._popup_control.SetContent(string.Format(this._popup_msg.content,
                 count,
                 grade + 1,
-                ConfManager.Instance.StudentLevels[type1].name, grade_count1,
-                ConfManager.Instance.StudentLevels[type2].name, grade_count2));
+                ConfManager.Instance.StudentLevels[type1].name, type1_count,
+                ConfManager.Instance.StudentLevels[type2].name, type2_count));
             this._popup_control.SetButton(PopupButton.Middle, this._popup_msg.middle, new UnityAction(OnClick));
         }
 
