@@ -48,23 +48,23 @@ namespace HeadMaster.Event
             }
 
             StudentLevel level_obj;
-            StringBuilder query = new StringBuilder();
+            StringBuilder text = new StringBuilder();
             foreach (KeyValuePair<int, int> pair in counts)
             {
                 level_obj = ConfManager.Instance.StudentLevels[pair.Key];
-                query.Append(pair.Value);
-                query.Append("名");
-                query.Append(level_obj.name);
-                query.Append("学生下降到");
-                query.Append(ConfManager.Instance.StudentLevels[level_obj.down_next].name);
-                query.Append("、");
+                text.Append(pair.Value);
+                text.Append("名");
+                text.Append(level_obj.name);
+                text.Append("学生下降到");
+                text.Append(ConfManager.Instance.StudentLevels[level_obj.down_next].name);
+                text.Append("、");
             }
             // Turns the last list separator into a full stop; the list is never empty because the
             // event is only raised with entries.
-            query.Replace('、', '。', query.Length - 1, 1);
+            text.Replace('、', '。', text.Length - 1, 1);
 
             this._popup_control.SetTitle(this._popup_msg.title);
-            this._popup_control.SetContent(string.Format(this._popup_msg.content, query.ToString()));
+            this._popup_control.SetContent(string.Format(this._popup_msg.content, text.ToString()));
             this._popup_control.SetButton(PopupButton.Middle, this._popup_msg.middle, new UnityAction(OnClick));
         }
 
